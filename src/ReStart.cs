@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class ReStart : MonoBehaviour
+{
+    void OnMouseUpAsButton()
+    {
+        Application.LoadLevel(0);
+    }
+}
