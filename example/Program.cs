@@ -1,6 +1,5 @@
 // The start: plays the host's part (Unity's frames, Android's messages, the player's input) through
 // the menu and a first game, and the Android stand-in prints each call the game makes to Android.
-using System.Linq;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 
@@ -14,9 +13,7 @@ Scenes.Send("AndroidToU3dCallBack", args.Length > 0 ? args[0] : Scenes.Config1);
 Scenes.Run(1);
 // the guide: move the plane right, then fly into the first enemy, then move right again
 Scenes.Drag("hero", 0.5f, -3.5f);
-Scenes.Run(3);
-GameObject enemy = Engine.scene.First(g => g.tag == "Enemy");
-Scenes.Drag("hero", enemy.transform.position.x, enemy.transform.position.y);
+Scenes.FlyInto(Scenes.WaitForEnemy());
 Scenes.Run(1);
 Scenes.Drag("hero", 0.5f, -3.5f);
 Scenes.Run(31);

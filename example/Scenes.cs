@@ -39,6 +39,24 @@ public static class Scenes
 
     public static T Find<T>(string name) => GameObject.Find(name).GetComponent<T>();
 
+    /// <summary>Runs frames until an enemy is on screen.</summary>
+    public static GameObject WaitForEnemy()
+    {
+        GameObject enemy;
+        while ((enemy = Engine.scene.FirstOrDefault(g => g.tag == "Enemy")) == null)
+        {
+            Engine.Frame(0.05f);
+        }
+        return enemy;
+    }
+
+    /// <summary>Drags the plane onto the target and plays on a moment.</summary>
+    public static void FlyInto(GameObject target)
+    {
+        Drag("hero", target.transform.position.x, target.transform.position.y);
+        Run(0.1f);
+    }
+
     static GameObject Make(string name, Transform parent = null, float x = 0, float y = 0, bool active = true)
     {
         GameObject go = new GameObject(name);

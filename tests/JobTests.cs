@@ -40,22 +40,6 @@ public class JobTests
         Engine.Frame(0.05f);
     }
 
-    static GameObject WaitForEnemy()
-    {
-        GameObject enemy;
-        while ((enemy = Engine.scene.FirstOrDefault(g => g.tag == "Enemy")) == null)
-        {
-            Engine.Frame(0.05f);
-        }
-        return enemy;
-    }
-
-    static void FlyInto(GameObject target)
-    {
-        Scenes.Drag("hero", target.transform.position.x, target.transform.position.y);
-        Scenes.Run(0.1f);
-    }
-
     [Fact]
     public void J01_ConfigFromAndroid()
     {
@@ -109,7 +93,7 @@ public class JobTests
     public void J05_ShootingAndScoring()
     {
         Play();
-        GameObject enemy = WaitForEnemy();
+        GameObject enemy = Scenes.WaitForEnemy();
         AudioSource sound = enemy.GetComponent<AudioSource>();
         Scenes.Drag("hero", enemy.transform.position.x, 0);
         Engine.Frame(0.05f);
@@ -133,10 +117,10 @@ public class JobTests
     public void J07_HeroHitLivesGameOver()
     {
         Play(Scenes.Config1.Replace("6:1", "6:2"));
-        FlyInto(WaitForEnemy());
+        Scenes.FlyInto(Scenes.WaitForEnemy());
         Assert.DoesNotContain(Engine.scene, g => g.tag == "Enemy");
         Assert.Equal((1, 1, 1f), (Gm.lifeCount, Gm.smallCount, Time.timeScale));
-        FlyInto(WaitForEnemy());
+        Scenes.FlyInto(Scenes.WaitForEnemy());
         Assert.Equal(0, Gm.lifeCount);
         Assert.Equal(0, Time.timeScale);
         Assert.Contains(AndroidJavaObject.calls, c => c.StartsWith("startGainSpeedDialog(1:" + Gm.score + "-2:0-3:0-4:2-"));
@@ -155,12 +139,12 @@ public class JobTests
         int gold = Count("award_type_gold"), diamond = Count("award_type_diamond");
         foreach (GameObject award in Engine.scene.Where(g => g.name.StartsWith("award")).ToList())
         {
-            FlyInto(award);
+            Scenes.FlyInto(award);
         }
         Assert.Equal((gold, diamond, 0), (Gm.awardGold, Gm.awardDiamond, Count("award_type_shield")));
         Assert.NotNull(GameObject.Find("shield"));
         GameObject.Find("Spawn").GetComponent<Spawn>().createEnemy0();
-        GameObject enemy = WaitForEnemy();
+        GameObject enemy = Scenes.WaitForEnemy();
         Scenes.Drag("hero", enemy.transform.position.x + 0.9f, enemy.transform.position.y);
         Engine.Frame(0.05f);
         Assert.Equal((1, 1, 1), (Gm.smallCount, Gm.score, Gm.lifeCount));
@@ -190,7 +174,7 @@ public class JobTests
         Engine.Frame(0.05f);
         Assert.Null(GameObject.Find("tip_girl"));
         Assert.Equal("readyGo", Clip("SoundManager"));
-        FlyInto(WaitForEnemy());
+        Scenes.FlyInto(Scenes.WaitForEnemy());
         Assert.Equal("(0.00, -3.50, 0.00)", GameObject.Find("hero").transform.position.ToString());
         Assert.NotNull(GameObject.Find("tip_girl_luck"));
         Assert.True(Called("record(path_intro-key_level30_plane_intro-1)"));
@@ -278,7 +262,7 @@ public class JobTests
         Scenes.Run(1);
         sound.SetAudio(1);
         sound.PlayAudio(sound.dead);
-        WaitForEnemy().GetComponent<EnemySound>().SetAudio(2);
+        Scenes.WaitForEnemy().GetComponent<EnemySound>().SetAudio(2);
         Assert.False(sound.GetComponent<AudioSource>().isPlaying);
         Assert.DoesNotContain(Engine.scene, g => g.tag == "Enemy" && g.GetComponent<AudioSource>().isPlaying);
     }
