@@ -290,6 +290,7 @@ public class JobTests
         SceneManager.LoadScene(0);
         Engine.Frame(0.05f);
         Transform cards = GameObject.Find("cards").transform, deck = GameObject.Find("deck").transform;
+        string Order() => string.Join(" ", Enumerable.Range(0, cards.childCount).Select(i => cards.GetChild(i).gameObject.name));
         DragCard("card0", 150, null);
         Assert.Equal("card1 card0 card2", string.Join(" ", Enumerable.Range(0, cards.childCount).Select(i => cards.GetChild(i).gameObject.name)));
         DragCard("card2", 50, deck);

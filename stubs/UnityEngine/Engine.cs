@@ -307,17 +307,21 @@ namespace UnityEngine
                 {
                     Vector3 d = cols[i].transform.position - cols[j].transform.position;
                     float r = cols[i].radius + cols[j].radius;
-                    if (d.x * d.x + d.y * d.y > r * r || !now.Add((cols[i], cols[j])) || contacts.Contains((cols[i], cols[j])))
+                    if (d.x * d.x + d.y * d.y > r * r)
                     {
                         continue;
                     }
-                    if (Live(cols[i]) && Live(cols[j]))
+                    now.Add((cols[i], cols[j]));
+                    if (contacts.Contains((cols[i], cols[j])))
                     {
-                        cols[i].gameObject.SendMessage("OnTriggerEnter2D", cols[j]);
+                        continue;
                     }
-                    if (Live(cols[i]) && Live(cols[j]))
+                    foreach ((Collider2D a, Collider2D b) in new[] { (cols[i], cols[j]), (cols[j], cols[i]) })
                     {
-                        cols[j].gameObject.SendMessage("OnTriggerEnter2D", cols[i]);
+                        if (Live(a) && Live(b))
+                        {
+                            a.gameObject.SendMessage("OnTriggerEnter2D", b);
+                        }
                     }
                 }
             }
