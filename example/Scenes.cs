@@ -32,9 +32,10 @@ public static class Scenes
 
     public static void Click(string name) => GameObject.Find(name).GetComponent<Button>().OnPointerClick(new PointerEventData());
 
+    /// <summary>A finger on the screen over the world point (x, y).</summary>
     public static void Drag(string name, float x, float y)
     {
-        GameObject.Find(name).GetComponent<IDragHandler>().OnDrag(new PointerEventData { position = new Vector2(x, y) });
+        GameObject.Find(name).GetComponent<IDragHandler>().OnDrag(new PointerEventData { position = Camera.main.WorldToScreenPoint(new Vector3(x, y, 0)) });
     }
 
     public static T Find<T>(string name) => GameObject.Find(name).GetComponent<T>();
@@ -98,6 +99,7 @@ public static class Scenes
 
     static void Game()
     {
+        Make("Main Camera").AddComponent<Camera>().gameObject.tag = "MainCamera";
         bgController bg = Add<bgController>("background");
         bg.background1 = Add<SpriteRenderer>("background1", bg.transform).transform;
         bg.background2 = Add<SpriteRenderer>("background2", bg.transform).transform;

@@ -118,6 +118,7 @@ public class DataInfo : MonoBehaviour
     {
         if (androidQueue.Count > 0)
         {
+            infoStr = androidQueue[0];
             if (infoStr != null)
             {
                 AnalyticalData(infoStr);

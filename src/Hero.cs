@@ -85,7 +85,7 @@ public class Hero : MonoBehaviour, IDragHandler
 
     public void OnDrag(PointerEventData eventData)
     {
-        transform.position = eventData.position;
+        transform.position = (Vector2)Camera.main.ScreenToWorldPoint(eventData.position);
     }
 
     private void OnTriggerEnter2D(Collider2D other)

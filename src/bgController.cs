@@ -102,7 +102,7 @@ public class bgController : MonoBehaviour
         Texture2D tex = new Texture2D(1080, 3533);
         tex.LoadImage(bytes);
         tex.Apply();
-        Sprite sprite = Sprite.Create(tex, spr1.sprite.textureRect, new Vector2(0.5f, 0.5f));
+        Sprite sprite = Sprite.Create(tex, new Rect(0, 0, tex.width, tex.height), new Vector2(0.5f, 0.5f));
         GameObject.Find("background2").GetComponent<SpriteRenderer>().sprite = sprite;
     }
 }

@@ -53,6 +53,15 @@ public class JobTests
         Assert.NotNull(GameObject.Find("guide"));
         Scenes.Run(1);
         Assert.Equal(2, Count("bullet2"));
+        // two messages in one frame: each is applied once, in turn
+        Scenes.Send("AndroidToU3dCallBack", Scenes.Config1.Replace("6:1", "6:3"));
+        Scenes.Send("AndroidToU3dCallBack", Scenes.Config1.Replace("6:1", "6:2"));
+        Engine.Frame(0.05f);
+        Assert.Equal(3, Gm.lifeCount);
+        Engine.Frame(0.05f);
+        Gm.transfromGameState(3);
+        Engine.Frame(0.05f);
+        Assert.Equal((2, 0f), (Gm.lifeCount, Time.timeScale));
     }
 
     [Fact]
@@ -202,7 +211,8 @@ public class JobTests
         string file = Path.GetTempFileName();
         File.WriteAllBytes(file, Png);
         GameObject.Find("background").SendMessage("LoadBackground", file);
-        Assert.Equal(7, Scenes.Find<SpriteRenderer>("background2").sprite.texture.width);
+        Sprite loaded = Scenes.Find<SpriteRenderer>("background2").sprite;
+        Assert.Equal((7, 7f, 9f), (loaded.texture.width, loaded.textureRect.width, loaded.textureRect.height));
     }
 
     [Fact]

@@ -205,6 +205,20 @@ namespace UnityEngine
         public float radius = 0.5f;
     }
 
+    /// <summary>An orthographic camera over a portrait screen: converts between screen pixels and world units.</summary>
+    public class Camera : Behaviour
+    {
+        public float orthographicSize = 5;
+        public int pixelWidth = 1080, pixelHeight = 1920;
+        public static Camera main => Engine.scene.FirstOrDefault(g => g.tag == "MainCamera" && g.activeInHierarchy)?.GetComponent<Camera>();
+
+        float Unit => 2 * orthographicSize / pixelHeight;
+
+        public Vector3 ScreenToWorldPoint(Vector3 p) => new Vector3(transform.position.x + (p.x - pixelWidth / 2f) * Unit, transform.position.y + (p.y - pixelHeight / 2f) * Unit, p.z);
+
+        public Vector3 WorldToScreenPoint(Vector3 p) => new Vector3((p.x - transform.position.x) / Unit + pixelWidth / 2f, (p.y - transform.position.y) / Unit + pixelHeight / 2f, p.z);
+    }
+
     /// <summary>What the host calls: the frame step, the scenes it builds, prefabs and a fresh start.</summary>
     public static class Engine
     {

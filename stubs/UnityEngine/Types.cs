@@ -28,6 +28,7 @@ namespace UnityEngine
             this.y = y;
             this.z = z;
         }
+        public static implicit operator Vector2(Vector3 v) => new Vector2(v.x, v.y);
         public static Vector3 up => new Vector3(0, 1, 0);
         public static Vector3 down => new Vector3(0, -1, 0);
         public static Vector3 operator +(Vector3 a, Vector3 b) => new Vector3(a.x + b.x, a.y + b.y, a.z + b.z);
