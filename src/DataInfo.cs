@@ -165,7 +165,7 @@ public class DataInfo : MonoBehaviour
                 StartGame = true;
                 hero.SetPlaneSprite(planeGrande);
                 GameManager._instance.transform.GetComponent<AudioSource>().enabled = isMusic;
-                if (_gameState != 2)
+                if (_gameState != (int)GameState.Quit)
                 {
                     guid.StartGuid();
                 }

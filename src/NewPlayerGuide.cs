@@ -140,17 +140,17 @@ public class NewPlayerGuide : MonoBehaviour
     {
         if (isFocus)
         {
-            GameManager._instance.transfromGameState(1);
+            GameManager._instance.transfromGameState((int)GameState.Runing);
         }
         else
         {
-            GameManager._instance.transfromGameState(3);
+            GameManager._instance.transfromGameState((int)GameState.Pause);
         }
     }
 
     public void SendToAndroidGuid()
     {
-        GameManager._instance.transfromGameState(3);
+        GameManager._instance.transfromGameState((int)GameState.Pause);
         AndroidJavaClass jc = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
         AndroidJavaObject ajo = jc.GetStatic<AndroidJavaObject>("currentActivity");
         ajo.Call("gameOverGuide", (long)GameManager._instance.score);

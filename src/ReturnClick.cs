@@ -26,7 +26,7 @@ public class ReturnClick : MonoBehaviour
         {
             isPlayClickAudio = true;
         }
-        GameManager._instance.transfromGameState(3);
+        GameManager._instance.transfromGameState((int)GameState.Pause);
         string message = "1:"+GameManager._instance.score + "-2:" + GameManager._instance.awardGold
             + "-3:" + GameManager._instance.awardDiamond + "-4:" +GameManager._instance.smallCount + "-5:"+GameManager._instance.middleCount + "-6:"
             +GameManager._instance.bigCount;
