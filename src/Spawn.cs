@@ -221,9 +221,8 @@ public class Spawn : MonoBehaviour
     {
         goldCount++;
         float _randomX = Random.Range(-1.83f, 1.83f);
-        GameObject go = Instantiate(awardTypeGoldPrefab, new Vector3(_randomX, this.transform.position.y, 0), Quaternion.identity);
-        string msg = "event-gold_appear";
-        GameManager._instance.SendToAndroid_U2A("record", msg);
+        Instantiate(awardTypeGoldPrefab, new Vector3(_randomX, this.transform.position.y, 0), Quaternion.identity);
+        GameManager._instance.SendToAndroid_U2A("record", "event-gold_appear");
         if (goldCount == 10)
         {
             awardList.Remove((int)AwardTypd.gold);
@@ -237,9 +236,8 @@ public class Spawn : MonoBehaviour
     {
         diamondCount++;
         float _randomX = Random.Range(-1.83f, 1.83f);
-        GameObject go = Instantiate(awardTypeDiamondPrefab, new Vector3(_randomX, this.transform.position.y, 0), Quaternion.identity);
-        string msg = "event-diamond_appear";
-        GameManager._instance.SendToAndroid_U2A("record", msg);
+        Instantiate(awardTypeDiamondPrefab, new Vector3(_randomX, this.transform.position.y, 0), Quaternion.identity);
+        GameManager._instance.SendToAndroid_U2A("record", "event-diamond_appear");
 
         if (diamondCount == 2)
         {
@@ -253,9 +251,8 @@ public class Spawn : MonoBehaviour
     {
         shieldCount++;
         float _randomX = Random.Range(-1.83f, 1.83f);
-        GameObject go = Instantiate(awardTypeShieldPrefab, new Vector3(_randomX, this.transform.position.y, 0), Quaternion.identity);
-        string msg = "event-shield_appear";
-        GameManager._instance.SendToAndroid_U2A("record", msg);
+        Instantiate(awardTypeShieldPrefab, new Vector3(_randomX, this.transform.position.y, 0), Quaternion.identity);
+        GameManager._instance.SendToAndroid_U2A("record", "event-shield_appear");
         if (shieldCount == 3)
         {
             awardList.Remove((int)AwardTypd.shield);
