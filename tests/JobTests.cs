@@ -302,12 +302,12 @@ public class JobTests
         Transform cards = GameObject.Find("cards").transform, deck = GameObject.Find("deck").transform;
         string Order() => string.Join(" ", Enumerable.Range(0, cards.childCount).Select(i => cards.GetChild(i).gameObject.name));
         DragCard("card0", 150, null);
-        Assert.Equal("card1 card0 card2", string.Join(" ", Enumerable.Range(0, cards.childCount).Select(i => cards.GetChild(i).gameObject.name)));
+        Assert.Equal("card1 card0 card2", Order());
         DragCard("card2", 50, deck);
         Assert.Equal((2, 1), (cards.childCount, deck.childCount));
         Assert.Equal(deck, GameObject.Find("card2").transform.parent);
         DragCard("card1", 500, null, deck);
-        Assert.Equal("card0 card1", string.Join(" ", Enumerable.Range(0, cards.childCount).Select(i => cards.GetChild(i).gameObject.name)));
+        Assert.Equal("card0 card1", Order());
     }
 
     /// <summary>What Unity's event system sends for a drag, dropped on zone (or on nothing), passing over 'over'.</summary>
